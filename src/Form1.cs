@@ -1,18 +1,47 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Net;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Xceed.Zip;
 using TrainingSW2019.My;
+using WMPLib;
 
 namespace TrainingSW2019
 {
     public partial class Form1 : Form
     {
+        private const int WM_HOTKEY = 0x0312;
+        private const int MOD_CONTROL = 0x2;
+        private const int MOD_SHIFT = 0x4;
+
+        private string CADSoftware, CourseAbbriviation, TheAppPathFolder, CADSoftwareRelease, CDCheckFile, ThisPath, AppPath, CommonAppPath;
+        private string BundleName1, BundleName2, BundleName3, BundleName4, BundleName5, BundleName6;
+        private string SingleCourseName1, SingleCourseName2, SingleCourseName3, SingleCourseName4, SingleCourseName5, SingleCourseName6, SingleCourseName7, SingleCourseName8, SingleCourseName9, SingleCourseName10, SingleCourseName11, SingleCourseName12, SingleCourseName13, SingleCourseName14, SingleCourseName15;
+        private string Bundle1, Bundle2, Bundle3, Bundle4, Bundle5, Bundle6;
+        private string SingleCourseCode1, SingleCourseCode2, SingleCourseCode3, SingleCourseCode4, SingleCourseCode5, SingleCourseCode6, SingleCourseCode7, SingleCourseCode8, SingleCourseCode9, SingleCourseCode10, SingleCourseCode11, SingleCourseCode12, SingleCourseCode13, SingleCourseCode14, SingleCourseCode15;
+        private string TheCourseName, OldCourseName, PotentialCourseName, InstallationCode, AuthorizationCode, TheRegKeyTestCode, TheProductKey, SingleCourseCode, TheDate, FormLocation;
+        private string TheRegistrationKey, TheRegistrationKey1, TheRegistrationKey2, TheRegistrationKey3, TheRegistrationKey4, TheRegistrationKey5, TheRegistrationKey6, TheRegistrationKey7, TheRegistrationKey8, TheRegistrationKey9, TheRegistrationKey10, TheRegistrationKey11, TheRegistrationKey12, TheRegistrationKey13, TheRegistrationKey14, TheRegistrationKey15;
+        private string CDDrive, ControlVisibility, InstallDriveLetter, ComputerName, CADSoftwareAbbreviation;
+        private int MaxNumSingle, InstantMovieTimeSliderButton, WatchFromHistoryList, StaticPlay, BackButtonClick, HistoryCount, DeleteCount, TheMasterIndex, TrialMode, StartTheCourseClicked, LLFlag;
+        private int SpeedButtonMouseOffset, SpeedBarCursorX, VolumeButtonMouseOffset, VolumeBarCursorX, MovieSliderMouseOffset;
+        private double TotalMovieTime, CurrentMovieTime;
+        private bool CourseInstalled, WorkOnline, SpeedButtonMouseDown, VolumeButtonMouseDown, MovieSliderButtonMouseDown;
+        private bool Course1_OKStatus, Course2_OKStatus, Course3_OKStatus, Course4_OKStatus, Course5_OKStatus, Course6_OKStatus, Course7_OKStatus, Course8_OKStatus, Course9_OKStatus, Course10_OKStatus, Course11_OKStatus, Course12_OKStatus, Course13_OKStatus, Course14_OKStatus, Course15_OKStatus;
+        private ZipEvents _m_events;
+        private WebClient _wc;
+
+        [DllImport("user32.dll")]
+        private static extern bool RegisterHotKey(IntPtr hWnd, int id, int fsModifiers, int vk);
+
+        [DllImport("user32.dll")]
+        private static extern bool UnregisterHotKey(IntPtr hWnd, int id);
+
         /// <summary>
         /// Fields are set before InitializeComponent, so designer-created controls and later event
         /// handlers see filled-in course and bundle tables. Empty names mark unused table slots.
@@ -341,6 +370,129 @@ namespace TrainingSW2019
             {
                 ShortCutKeyPanel.Visible = true;
             }
+        }
+
+        private string App_Path()
+        {
+            return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
+        }
+
+        private void StartTheCourse()
+        {
+            // The course is installed with the player (CourseInstalled).
+            AppPath = ThisPath;
+            Location = MySettingsProperty.Settings.Form_Location;
+            LoadComboBox(MasterIndexComboBox, AppPath + @"\Support\Control\MasterIndex.txt");
+            TheMasterIndex = Conversions.ToInteger(MasterIndexComboBox.Items[0]);
+            LoadComboBox(MasterIndexComboBox, AppPath + @"\Support\Control\Lessons.txt");
+            MasterIndexComboBox.SelectedIndex = TheMasterIndex;
+            _ = RegisterHotKey(Handle, 100, MOD_CONTROL | MOD_SHIFT, (int)Keys.P);
+            _ = RegisterHotKey(Handle, 200, MOD_CONTROL | MOD_SHIFT, (int)Keys.N);
+            _ = RegisterHotKey(Handle, 300, MOD_CONTROL | MOD_SHIFT, (int)Keys.B);
+            _ = RegisterHotKey(Handle, 400, MOD_CONTROL | MOD_SHIFT, (int)Keys.Left);
+            _ = RegisterHotKey(Handle, 500, MOD_CONTROL | MOD_SHIFT, (int)Keys.Right);
+        }
+
+        private void LoadComboBox(ComboBox TheComboBox, string TheFile)
+        {
+            TheComboBox.Items.Clear();
+            foreach (string TheLine in File.ReadAllLines(TheFile))
+            {
+                _ = TheComboBox.Items.Add(TheLine);
+            }
+        }
+
+        private void SaveComboBox(ComboBox TheComboBox, string TheFile)
+        {
+            using (StreamWriter TheWriter = new StreamWriter(TheFile, false))
+            {
+                foreach (object TheItem in TheComboBox.Items)
+                {
+                    TheWriter.WriteLine(TheItem);
+                }
+            }
+        }
+
+        private void MasterIndexComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            TheMasterIndex = MasterIndexComboBox.SelectedIndex;
+            MoviePlayer.URL = AppPath + @"\Lessons\" + Conversions.ToString(MasterIndexComboBox.SelectedItem) + ".mp4";
+        }
+
+        private void SaveFormLocation()
+        {
+            MySettingsProperty.Settings.Form_Location = Location;
+        }
+
+        private void Form1_Resize(object sender, EventArgs e)
+        {
+            ShortCutKeyPanel.Location = new Point((ClientSize.Width - ShortCutKeyPanel.Width) / 2, (ClientSize.Height - ShortCutKeyPanel.Height) / 2);
+        }
+
+        private void Form1_ResizeEnd(object sender, EventArgs e)
+        {
+            MySettingsProperty.Settings.Form_Size = Size;
+        }
+
+        private void ButtonClick()
+        {
+            System.Media.SystemSounds.Beep.Play();
+        }
+
+        private void PlayButtonWasClicked()
+        {
+            if (MoviePlayer.playState == WMPPlayState.wmppsPlaying)
+            {
+                MoviePlayer.Ctlcontrols.pause();
+            }
+            else
+            {
+                MoviePlayer.Ctlcontrols.play();
+            }
+        }
+
+        private void NextButtonWasClicked()
+        {
+            if (MasterIndexComboBox.SelectedIndex < MasterIndexComboBox.Items.Count - 1)
+            {
+                MasterIndexComboBox.SelectedIndex += 1;
+            }
+        }
+
+        private void BackButtonWasClicked()
+        {
+            if (MasterIndexComboBox.SelectedIndex > 0)
+            {
+                MasterIndexComboBox.SelectedIndex -= 1;
+            }
+        }
+
+        private void StepLessonBack()
+        {
+            MoviePlayer.Ctlcontrols.currentPosition -= 5;
+        }
+
+        private void StepLessonForward()
+        {
+            MoviePlayer.Ctlcontrols.currentPosition += 5;
+        }
+
+        private void PlayButton_Click(object sender, EventArgs e)
+        {
+            ButtonClick();
+            PlayButtonWasClicked();
+        }
+
+        private void NextButton_Click(object sender, EventArgs e)
+        {
+            ButtonClick();
+            NextButtonWasClicked();
+        }
+
+        private void BackButton_Click(object sender, EventArgs e)
+        {
+            ButtonClick();
+            BackButtonWasClicked();
         }
     }
 }
