@@ -325,8 +325,7 @@ namespace TrainingSW2019
             {
                 // For WM_HOTKEY, WParam carries the id given at registration. It is compared as
                 // text, so 100 becomes "100".
-                IntPtr id = m.WParam;
-                string KeyValue = id.ToString();
+                string KeyValue = m.WParam.ToString();
 
                 // Ids 100 to 500 map to play, next, back, step back and step forward. An unknown
                 // id is ignored.
