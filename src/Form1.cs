@@ -268,7 +268,7 @@ namespace TrainingSW2019
             ComputerName = Dns.GetHostName();
             // The saved size is applied before the single-instance check, so a second copy flashes
             // at the saved size before it exits.
-            Size = new Size(MySettingsProperty.Settings.Form_Size.Width, MySettingsProperty.Settings.Form_Size.Height);
+            Size = MySettingsProperty.Settings.Form_Size;
 
             // The count includes this process, so more than one means another copy is already
             // running. The match is by process name, which must equal TheAppPathFolder for the
@@ -295,7 +295,7 @@ namespace TrainingSW2019
         {
             // Size is saved on every close, including a close caused by the duplicate-instance
             // exit.
-            MySettingsProperty.Settings.Form_Size = new Size(Size.Width, Size.Height);
+            MySettingsProperty.Settings.Form_Size = Size;
             // These ids must match the ids used when the hotkeys were registered. Unregistering an
             // id that was never registered just returns false, which is ignored.
             _ = UnregisterHotKey(Handle, 100);
